@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CameraFollow : MonoBehaviour
+{
+    public float speed;
+    public GameObject target;
+    public Vector3 offset;
+
+    void Update()
+    {
+        Vector3 destination = target.transform.position - offset;
+        Vector3 currentOffset = Vector3.Lerp(transform.position, destination, speed * Time.deltaTime);
+        transform.position = currentOffset;
+    }
+}
