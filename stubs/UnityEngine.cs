@@ -118,9 +118,10 @@ public static class Engine
         var fresh = Components(false);
         fresh.ForEach(c => { c.awake = true; c.Send("Awake"); });
         fresh.ForEach(c => c.Send("Start"));
-        Components(true).ForEach(c => c.Send("FixedUpdate"));
-        Collide();
-        Components(true).ForEach(c => c.Send("Update"));
+        var live = Components(true);
+        live.ForEach(c => c.Send("FixedUpdate"));
+        Collide(live);
+        live.ForEach(c => c.Send("Update"));
         foreach (var routine in routines.ToArray())
             if (routine.wake <= Time.time && routines.Remove(routine))
                 Run(routine);
@@ -142,9 +143,9 @@ public static class Engine
             routines.Add(routine with { wake = Time.time + ((routine.body.Current as WaitForSeconds)?.seconds ?? 0) });
     }
 
-    static void Collide()
+    static void Collide(List<Component> live)
     {
-        var colliders = Components(true).OfType<SphereCollider>().Where(c => c.enabled).ToList();
+        var colliders = live.OfType<SphereCollider>().Where(c => c.enabled).ToList();
         HashSet<(Collider, Collider)> now = new();
         foreach (var a in colliders)
             foreach (var b in colliders)
@@ -251,10 +252,11 @@ public class Camera : Behaviour
 
 public class Animator : Behaviour
 {
-    HashSet<string> on = new();
+    HashSet<string> on;
 
     public void SetBool(string name, bool value)
     {
+        on ??= new();
         if (value ? on.Add(name) : on.Remove(name))
             Console.WriteLine(gameObject.name + " animator: " + name + " = " + value);
     }
