@@ -56,24 +56,24 @@ public class CharacterMover : MonoBehaviour
 
     void Move(float h, float v)
     {
-        Vector3 moduldation = new Vector3(-h, 0, -v);
-        moduldation = moduldation.normalized * Time.deltaTime * speed;
-        rb.MovePosition(transform.position - moduldation);
+        Vector3 movement = new Vector3(-h, 0, -v);
+        movement = movement.normalized * Time.deltaTime * speed;
+        rb.MovePosition(transform.position - movement);
         rb.velocity = new Vector3(0, 0, 0);
     }
 
     void Turn()
     {
-        Ray camera = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Ray cameraRay = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit floorHit;
 
-        if (Physics.Raycast(camera, out floorHit, Mathf.Infinity, floorMask))
+        if (Physics.Raycast(cameraRay, out floorHit, Mathf.Infinity, floorMask))
         {
             Vector3 playerToMouse = floorHit.point - transform.position;
             playerToMouse.y = 0f;
 
-            Quaternion newRotatiton = Quaternion.LookRotation(playerToMouse);
-            rb.MoveRotation(newRotatiton);
+            Quaternion newRotation = Quaternion.LookRotation(playerToMouse);
+            rb.MoveRotation(newRotation);
         }
     }
 
