@@ -8,7 +8,7 @@ public class PlayerHealth : MonoBehaviour {
     private float maxHealth;
     [HideInInspector]
     public float currentHealth;
-    private float m_currentHealth;
+    private float lastHealth;
 
     public float loadTime = 8f;
 
@@ -40,7 +40,7 @@ public class PlayerHealth : MonoBehaviour {
         healthBar.maxValue = Health;
         healthBar.value = Health;
         currentHealth = Health;
-        m_currentHealth = Health;
+        lastHealth = Health;
     }
 
     void Update()
@@ -56,13 +56,13 @@ public class PlayerHealth : MonoBehaviour {
             Invoke("ReloadScene", 5);
         }
 
-        if (currentHealth < m_currentHealth & currentHealth > 0)
+        if (currentHealth < lastHealth & currentHealth > 0)
         {
             text.text = currentHealth + " / " + maxHealth;
             source.clip = hurtSound;
             source.Play();
             healthBar.value = currentHealth;
-            m_currentHealth = currentHealth;
+            lastHealth = currentHealth;
         }
     }
 
