@@ -9,7 +9,6 @@ public class CameraFollow : MonoBehaviour
     void Update()
     {
         Vector3 destination = target.transform.position - offset;
-        Vector3 currentOffset = Vector3.Lerp(transform.position, destination, speed * Time.deltaTime);
-        transform.position = currentOffset;
+        transform.position = Vector3.Lerp(transform.position, destination, speed * Time.deltaTime);
     }
 }
