@@ -59,7 +59,7 @@ public class CharacterMover : MonoBehaviour
         Vector3 movement = new Vector3(-h, 0, -v);
         movement = movement.normalized * Time.deltaTime * speed;
         rb.MovePosition(transform.position - movement);
-        rb.velocity = new Vector3(0, 0, 0);
+        rb.velocity = Vector3.zero;
     }
 
     void Turn()
